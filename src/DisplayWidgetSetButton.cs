@@ -103,6 +103,8 @@ public class DisplayWidgetSetButton : MonoBehaviour {
 			moneyImage.SetActive(true);
 		if(!otherMoneyImage.activeSelf)
 			otherMoneyImage.SetActive(true);
+		if(infoLabel.activeSelf)
+			infoLabel.SetActive(false);
 		if(moneyBuyButton.activeSelf)
 			moneyBuyButton.SetActive(false);
 		if(!moneyBuyButton2.activeSelf)

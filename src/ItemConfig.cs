@@ -318,22 +318,17 @@ public static class ItemConfig  {
             string isInPackage = xe2.GetAttribute("ispackage");
             
             {
+                // Every item is filed as a store item, under its type here and also in SDitemDic
+                // just below. MoveItemToUserDic relies on both entries when it moves a bought item
+                // out.
+                AddItemListForType(iItem.ItemType, iItem);
+                SDitemDic.Add(iItem.ItemId, iItem);
                 // Only the exact string "1" counts as owned. A missing attribute gives an empty
-                // string, so that item goes to the store. Owned items are added to itemDic alone,
-                // never to a per-type owned dictionary, so the per-type getters and
-                // SetAllRandomDic do not see them.
+                // string, so that item stays in the store. An owned item is moved to itemDic and
+                // its per-type owned dictionary, where the per-type getters and SetAllRandomDic
+                // see it.
                 if(isInPackage == "1")
-                {
-                    itemDic.Add(iItem.ItemId, iItem);
-                }
-                else
-                {
-                    // Store items are filed under their type here and also in SDitemDic just
-                    // below. MoveItemToUserDic relies on both entries when it moves a bought item
-                    // out.
-                    AddItemListForType(iItem.ItemType, iItem);
-                    SDitemDic.Add(iItem.ItemId, iItem);
-                }
+                    MoveItemToUserDic(iItem.ItemType, iItem);
             }
         } 
     }

@@ -30,6 +30,7 @@ public class NetworkManager
 	
 	public void SendGetVersionMessage()
 	{
+		CoroutineProvider.sInstance.StartCoroutine(GetVersionMessage());
 	}
 	
 	/// <summary>

@@ -15,6 +15,8 @@ public class PisApplication : MonoBehaviour
 	
 	void Awake()
 	{
+		UmengSDKManager.sInstance.Initialization();
+		ShareSDKManager.sInstance.Initialization(gameObject.name);
 	}
 	
 	/// <summary>

@@ -122,7 +122,7 @@ public class RoleManager
 		//这个可以播放特效 存储角色信息
 		tempIRole.ThisUserRole =  tempUserRole;
 		foreach (var item in ItemList) {
-			switch(item.itemType)
+			switch(item.ItemType)
 			{
 				case EmItemType.IT_UPPERCLOTHES:
 					tempUserRole.UpperClothesItem = item;

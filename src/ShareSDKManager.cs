@@ -75,8 +75,8 @@ public class ShareSDKManager
     }
 	
 	/// <summary>
-	/// openType is a ShareOpenType cast to int. ROLE and EXP share one screenshot file and Main
-	/// uses another. Any other value adds no image. The file must already exist in
+	/// openType is a ShareOpenType cast to int. ROLE, EXP and Main each use their own screenshot
+	/// file. Any other value adds no image. The file must already exist in
 	/// persistentDataPath.
 	/// </summary>
 	public void Share(int openType, int shotcount)
@@ -91,7 +91,7 @@ public class ShareSDKManager
         }
         else if (openType == (int)ShareOpenType.SOT_EXP)
         {
-            content["image"] = Application.persistentDataPath + "/changerolescreenshot.png";
+            content["image"] = Application.persistentDataPath + "/expressionscreenshot.png";
         }
         else if (openType == (int)ShareOpenType.SOT_Main)
         {

@@ -1,0 +1,4 @@
+public enum ApplicationState
+{
+	AS_Login
+}
