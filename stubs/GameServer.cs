@@ -1,6 +1,6 @@
-// Stand-in for the game's server, which is not rebuilt: an HttpListener on 127.0.0.1 that answers
-// GET /app/appmanager?type=X&... with a JSON object of the request's query values, and for type=getWorkIP
-// with "ip" set to its own host:port.
+// Stand-in for the game's server, which is not rebuilt: an HttpListener on 127.0.0.1 (also named
+// localhost) that answers GET /app/appmanager?type=X&... with a JSON object of the request's query
+// values, and for type=getWorkIP with "ip" set to its own host:port.
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
@@ -17,6 +17,7 @@ public class GameServer
 	{
 		hostAndPort = "127.0.0.1:" + port;
 		listener.Prefixes.Add("http://" + hostAndPort + "/");
+		listener.Prefixes.Add("http://localhost:" + port + "/");
 	}
 
 	/// <summary>
