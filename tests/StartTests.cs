@@ -9,7 +9,8 @@ using Xunit;
 public class StartTests : IDisposable
 {
 	private readonly GameObject root = new GameObject("Root");
-	private readonly PisApplication application;
+	private PisApplication application;
+	private readonly string awakeLog;
 	private readonly string startLog;
 
 	public StartTests()
@@ -17,7 +18,7 @@ public class StartTests : IDisposable
 		TestHost.ResetCatalogue();
 		NetworkManager.sInstance.versionMessage = TestHost.Server.Address + "/app/appmanager?type=getClientUpdate";
 		GetServerDataControler.GDC.serverAddress = TestHost.Server.Address;
-		application = root.AddComponent<PisApplication>();
+		awakeLog = TestHost.Capture(() => application = root.AddComponent<PisApplication>());
 		startLog = TestHost.Capture(() => root.SendMessage("Start"));
 	}
 
@@ -38,6 +39,8 @@ public class StartTests : IDisposable
 	[Fact]
 	public void Start_LoadsTheCatalogueLogsTheVersionAndShowsLogin()
 	{
+		Assert.Contains("ShareSDK: open YOUR_SHARESDK_APP_KEY for Root", awakeLog);
+		Assert.Contains("Umeng: start level Start", awakeLog);
 		Assert.NotNull(ItemConfig.GetItem(1001));
 		Assert.NotNull(ActionAnimationConfig.GetActionAnimation(2));
 		Assert.Contains("{\"type\":\"getClientUpdate\"}", startLog);
