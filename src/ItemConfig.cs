@@ -1,6 +1,7 @@
 using System;
 using System.Xml;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public static class ItemConfig  {
@@ -305,11 +306,9 @@ public static class ItemConfig  {
                 // pos keys ItemComDic, so two components of one item with the same pos make Add
                 // throw.
                 itemCom.Pos = byte.Parse(innerXe2.GetAttribute("pos"));
-                // float.Parse uses the current culture. Under a culture with a comma decimal
-                // separator, "1.5" is not read as one and a half, so the coordinates depend on the
-                // device locale.
-                itemCom.CoordinateX = float.Parse(innerXe2.GetAttribute("coordinateX"));
-                itemCom.CoordinateY = float.Parse(innerXe2.GetAttribute("coordinateY"));
+                // The coordinates are written with a dot, whatever the device's culture.
+                itemCom.CoordinateX = float.Parse(innerXe2.GetAttribute("coordinateX"), CultureInfo.InvariantCulture);
+                itemCom.CoordinateY = float.Parse(innerXe2.GetAttribute("coordinateY"), CultureInfo.InvariantCulture);
                 iItem.ItemComDic.Add(itemCom.Pos, itemCom);
             }
 

@@ -27,12 +27,14 @@ public class PhoneCameraManager : MonoBehaviour {
 	public void ActivateCamera()
 	{
 		ActicvateAndroidCamera();
+		ActicvateIOSCamera();
 		Debug.Log("这里是安卓设备^_^");
 	}
 	
 	public void ActivateExpressionCamera()
 	{
 		ActicvateAndroidExpCamera();
+		ExpressionActivateCamera();
 		Debug.Log("这里是安卓设备^_^");
 	}
 	

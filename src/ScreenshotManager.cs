@@ -117,6 +117,7 @@ public class ScreenshotManager
 		tex.Apply ();			
 		
 		byte[] bytes = tex.EncodeToPNG ();		
+		UnityEngine.Object.Destroy(tex);
 		string name = GlobalSetting.GetSaveShotPath () + "/mainscreenshot.png";
 		Debug.Log(name);
 		System.IO.Stream flstr = new System.IO.FileStream (name, System.IO.FileMode.Create);
@@ -203,6 +204,7 @@ public class ScreenshotManager
 		tex.ReadPixels (new Rect (0, 0, Screen.width, Screen.height), 0, 0, false);
 		tex.Apply ();		
 		byte[] bytes = TheEncode(tex);		
+		UnityEngine.Object.Destroy(tex);
 		string name = GlobalSetting.GetSaveShotPath () + "/changerolescreenshot.png";
 		System.IO.Stream flstr = new System.IO.FileStream (name, System.IO.FileMode.Create);
 		System.IO.BinaryWriter sw = new System.IO.BinaryWriter (flstr, System.Text.Encoding.Unicode);
@@ -234,6 +236,7 @@ public class ScreenshotManager
 		tex.ReadPixels (new Rect (0, 0, Screen.width, Screen.height), 0, 0, false);
 		tex.Apply ();		
 		byte[] bytes = TheEncode(tex);		
+		UnityEngine.Object.Destroy(tex);
 		string name = GlobalSetting.GetSaveShotPath () + "/expressionscreenshot.png";
 		System.IO.Stream flstr = new System.IO.FileStream (name, System.IO.FileMode.Create);
 		System.IO.BinaryWriter sw = new System.IO.BinaryWriter (flstr, System.Text.Encoding.Unicode);
@@ -453,8 +456,8 @@ public class ScreenshotManager
            {
  
                //*** Nearest neighbour (testing)
-               vCenter.x = Mathf.Round(vCenter.x);
-               vCenter.y = Mathf.Round(vCenter.y);
+               vCenter.x = Mathf.Min(Mathf.Round(vCenter.x), vSourceSize.x - 1);
+               vCenter.y = Mathf.Min(Mathf.Round(vCenter.y), vSourceSize.y - 1);
  
                //*** Calculate source index
 				int xSourceIndex = (int)((vCenter.y * vSourceSize.x) + vCenter.x);
@@ -474,10 +477,13 @@ public class ScreenshotManager
 				float xRatioY = vCenter.y - Mathf.Floor(vCenter.y);
  
                //*** Get Pixel index's
+				// When enlarging, the last row and column round up past the source, so they stay on its edge.
+				float xCeilX = Mathf.Min(Mathf.Ceil(vCenter.x), vSourceSize.x - 1);
+				float xCeilY = Mathf.Min(Mathf.Ceil(vCenter.y), vSourceSize.y - 1);
 				int xIndexTL = (int)((Mathf.Floor(vCenter.y) * vSourceSize.x) + Mathf.Floor(vCenter.x));
-                int xIndexTR = (int)((Mathf.Floor(vCenter.y) * vSourceSize.x) + Mathf.Ceil(vCenter.x));
-				int xIndexBL = (int)((Mathf.Ceil(vCenter.y) * vSourceSize.x) + Mathf.Floor(vCenter.x));
-				int xIndexBR = (int)((Mathf.Ceil(vCenter.y) * vSourceSize.x) + Mathf.Ceil(vCenter.x));
+                int xIndexTR = (int)((Mathf.Floor(vCenter.y) * vSourceSize.x) + xCeilX);
+				int xIndexBL = (int)((xCeilY * vSourceSize.x) + Mathf.Floor(vCenter.x));
+				int xIndexBR = (int)((xCeilY * vSourceSize.x) + xCeilX);
  
                //*** Calculate Color
                aColor[i] = Color.Lerp(Color.Lerp(aSourceColor[xIndexTL], aSourceColor[xIndexTR], xRatioX),

@@ -161,6 +161,7 @@ public class ShareSDKManager
 	
 	/// <summary>
 	/// Logs in only when the platform returns an "id". That id becomes the third-party account id.
+	/// Without one, LoadingWindow is hidden so the login wait ends.
 	/// </summary>
 	private void GetUserInfoResultHandler(ResponseState state, PlatformType type, Hashtable user, Hashtable error)
 	{
@@ -193,6 +194,8 @@ public class ShareSDKManager
                 Debug.Log("qqqqqqqqqq" + Third_type.ToString());
                 GetServerDataControler.GDC.Login(UserInfo.GetUserInfo.Serial_number, user["id"].ToString(), Third_type, null);
 			}
+			else
+				WindowManager.sInstance.Hide("LoadingWindow");
 		 }    
 		 else if (state == ResponseState.Fail)
 		 {

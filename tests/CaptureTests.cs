@@ -179,6 +179,28 @@ public class CaptureTests : IDisposable
 	}
 
 	[Fact]
+	public void ThirdPartyLogins_WithoutAnIdEndsTheWait()
+	{
+		GetServerDataControler.GDC.serverAddress = TestHost.Server.Address;
+		WindowManager.sInstance.Show("LoadingWindow");
+		ShareSDK.userInfoHasId = false;
+		try
+		{
+			string log = TestHost.Capture(() =>
+			{
+				ShareSDKManager.sInstance.Initialization("Root");
+				ShareSDKManager.sInstance.ThirdPartyLogins(PlatformType.QZone);
+			});
+			Assert.Contains("Hide LoadingWindow", log);
+			Assert.DoesNotContain("\"type\":\"login\"", log);
+		}
+		finally
+		{
+			ShareSDK.userInfoHasId = true;
+		}
+	}
+
+	[Fact]
 	public void ResizeTexture_SamplesEachWay()
 	{
 		Texture2D source = new Texture2D(4, 1, TextureFormat.ARGB32, false);
@@ -194,6 +216,13 @@ public class CaptureTests : IDisposable
 			Assert.Same(target, ScreenshotManager.ResizeTexture(source, target, mode, 0.75f));
 			Assert.Equal(3, target.width);
 			return target.GetPixels32().Select(c => c.r).ToArray();
+		}
+
+		// Enlarging reads no further than the source's last row and column.
+		foreach (ScreenshotManager.ImageFilterMode mode in new[] { ScreenshotManager.ImageFilterMode.Nearest, ScreenshotManager.ImageFilterMode.Biliner })
+		{
+			Texture2D large = ScreenshotManager.ResizeTexture(source, new Texture2D(1, 1, TextureFormat.ARGB32, false), mode, 3f);
+			Assert.Equal(new byte[] { 150, 150, 150 }, large.GetPixels32().Skip(33).Select(c => c.r).ToArray());
 		}
 	}
 
@@ -225,6 +254,11 @@ public class CaptureTests : IDisposable
 		Assert.DoesNotContain("Android", desktopLog);
 		Assert.Contains("currentActivity.StartCameraActivity(androidCamera)", androidLog);
 		Assert.Contains("currentActivity.StartCameraActivity(ExpCamera)", androidLog);
+
+		// On an iPhone both reach the native iOS entry points, which are not on this machine.
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		Assert.Throws<DllNotFoundException>(() => camera.ActivateCamera());
+		Assert.Throws<DllNotFoundException>(() => camera.ActivateExpressionCamera());
 	}
 
 	[Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -41,6 +42,20 @@ public class CatalogueTests : IDisposable
 		Assert.Contains(2001u, ItemConfig.GetFaceItems(0).Keys);
 		Assert.Contains(2001u, ItemConfig.GetFaceItems(1).Keys);
 		Assert.Contains(11001u, ItemConfig.GetSDShoesItems(1).Keys);
+
+		// A device that writes decimals with a comma reads the same coordinates.
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			TestHost.ResetCatalogue();
+			ItemConfig.LoadConfig(ItemConfig.FILE_NAME);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
+		Assert.Equal(120.5f, ItemConfig.GetItem(1001).ItemComDic[0].CoordinateY);
 	}
 
 	[Fact]

@@ -42,6 +42,11 @@ namespace cn.sharesdk.unity3d
 		private static readonly Dictionary<PlatformType, Hashtable> platformConfigs = new Dictionary<PlatformType, Hashtable>();
 		private static string callbackObjectName;
 
+		/// <summary>
+		/// Host control: the user that a sign-in returns has an id unless the host clears this.
+		/// </summary>
+		public static bool userInfoHasId = true;
+
 		public static void setCallbackObjectName(string objectName)
 		{
 			callbackObjectName = objectName;
@@ -83,8 +88,8 @@ namespace cn.sharesdk.unity3d
 		}
 
 		/// <summary>
-		/// Fails for a platform that has no settings since open; else succeeds with a user whose id
-		/// is made from the platform.
+		/// Fails for a platform that has no settings since open; else succeeds with a user whose id,
+		/// where it has one, is made from the platform.
 		/// </summary>
 		public static void getUserInfo(PlatformType type, GetUserInfoResultEvent resultHandler)
 		{
@@ -97,7 +102,8 @@ namespace cn.sharesdk.unity3d
 				return;
 			}
 			Hashtable user = new Hashtable();
-			user["id"] = type.ToString().ToLowerInvariant() + "-user";
+			if (userInfoHasId)
+				user["id"] = type.ToString().ToLowerInvariant() + "-user";
 			resultHandler(ResponseState.Success, type, user, null);
 		}
 	}

@@ -28,5 +28,15 @@ namespace UnityEngine
 			}
 			return copy;
 		}
+
+		/// <summary>
+		/// A texture's pixels are freed; nothing else holds memory of its own here.
+		/// </summary>
+		public static void Destroy(Object obj)
+		{
+			Texture2D texture = obj as Texture2D;
+			if (texture != null)
+				texture.Resize(0, 0);
+		}
 	}
 }
