@@ -275,7 +275,7 @@ public class ScreenshotManager
 		role.Play(action);
 		backbutton.SendMessage("SetAllButtonEnable");
 		
-		ShareSDKManager.sInstance.Share(1,1);
+		ShareSDKManager.sInstance.Share((int)ShareSDKManager.ShareOpenType.SOT_EXP,1);
 	}
 	
 	public IEnumerator AnimationShotNew()
@@ -325,7 +325,7 @@ public class ScreenshotManager
 		role.Play(action);
 				
 		// The count passed here equals the frames written only when clip info was found.
-		ShareSDKManager.sInstance.Share(1,sInstance.AniShotCount);
+		ShareSDKManager.sInstance.Share((int)ShareSDKManager.ShareOpenType.SOT_EXP,sInstance.AniShotCount);
 	}
 
 
