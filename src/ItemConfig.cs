@@ -285,7 +285,7 @@ public static class ItemConfig  {
             // itemId and itemType are required. A missing or non-numeric value makes UInt32.Parse
             // throw and stops the whole load part-way, with earlier items already added.
             iItem.ItemId = UInt32.Parse(xe2.GetAttribute("itemId"));
-            iItem.ItemType = (EmItemType)(UInt32.Parse(xe2.GetAttribute("itemType")));
+            iItem.ItemType = (EmItemType)UInt32.Parse(xe2.GetAttribute("itemType"));
             iItem.ItemIcon = xe2.GetAttribute("itemIcon");
             iItem.ItemIconAtlas = xe2.GetAttribute("itemIconAtlas");
             // gold and sex are optional. When absent, the item keeps whatever value IItem starts
@@ -316,19 +316,17 @@ public static class ItemConfig  {
             // the item before it is filed anywhere.
             string isInPackage = xe2.GetAttribute("ispackage");
             
-            {
-                // Every item is filed as a store item, under its type here and also in SDitemDic
-                // just below. MoveItemToUserDic relies on both entries when it moves a bought item
-                // out.
-                AddItemListForType(iItem.ItemType, iItem);
-                SDitemDic.Add(iItem.ItemId, iItem);
-                // Only the exact string "1" counts as owned. A missing attribute gives an empty
-                // string, so that item stays in the store. An owned item is moved to itemDic and
-                // its per-type owned dictionary, where the per-type getters and SetAllRandomDic
-                // see it.
-                if(isInPackage == "1")
-                    MoveItemToUserDic(iItem.ItemType, iItem);
-            }
+            // Every item is filed as a store item, under its type here and also in SDitemDic
+            // just below. MoveItemToUserDic relies on both entries when it moves a bought item
+            // out.
+            AddItemListForType(iItem.ItemType, iItem);
+            SDitemDic.Add(iItem.ItemId, iItem);
+            // Only the exact string "1" counts as owned. A missing attribute gives an empty
+            // string, so that item stays in the store. An owned item is moved to itemDic and
+            // its per-type owned dictionary, where the per-type getters and SetAllRandomDic
+            // see it.
+            if(isInPackage == "1")
+                MoveItemToUserDic(iItem.ItemType, iItem);
         } 
     }
 

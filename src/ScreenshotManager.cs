@@ -139,11 +139,10 @@ public class ScreenshotManager
 		// texture height is not positive.
 		int tempHeight = (int)(TRYValue-BLYValue);
 		
-		TextureFormat tempFormat = TextureFormat.ARGB32;
 		//这里是截图区域
-		Texture2D cutImage = new Texture2D(Screen.width,tempHeight-2,tempFormat,false);
+		Texture2D cutImage = new Texture2D(Screen.width,tempHeight-2,TextureFormat.ARGB32,false);
 		
-		Rect rect = new Rect(0, (BLYValue)+1, Screen.width,tempHeight-2);
+		Rect rect = new Rect(0, BLYValue+1, Screen.width,tempHeight-2);
 		
 		yield return new WaitForEndOfFrame();
 		
@@ -259,7 +258,6 @@ public class ScreenshotManager
 			
 		tex.ReadPixels (new Rect (ExpressionShareScreenBeginPoint.x, ExpressionShareScreenBeginPoint.y, ExpressionShareScreenW, ExpressionShareScreenH), 0, 0,false);
 		tex.Apply ();		
-		tex.Apply ();		
 		byte[] bytes = tex.EncodeToPNG ();		
 		string name = GlobalSetting.GetSaveShotPath () + "/expressionscreenshot.png";
 		System.IO.Stream flstr = new System.IO.FileStream (name, System.IO.FileMode.Create);
@@ -337,7 +335,7 @@ public class ScreenshotManager
 	{
 				bytes = tex.EncodeToPNG ();		
 				string name = GlobalSetting.GetSaveShotPath () + "/animation";
-				name = name + (num).ToString()+".png";
+				name = name + num.ToString()+".png";
 				System.IO.Stream flstr = new System.IO.FileStream (name, System.IO.FileMode.Create);
 				System.IO.BinaryWriter sw = new System.IO.BinaryWriter (flstr, System.Text.Encoding.Unicode);
 				sw.Write (bytes);
@@ -422,8 +420,8 @@ public class ScreenshotManager
 		Vector2 vSourceSize = new Vector2(pSource.width, pSource.height);
 
 		//*** Calculate New Size
-		float xWidth = Mathf.RoundToInt((float)pSource.width * pScale);
-		float xHeight = Mathf.RoundToInt((float)pSource.height * pScale);
+		float xWidth = Mathf.RoundToInt(pSource.width * pScale);
+		float xHeight = Mathf.RoundToInt(pSource.height * pScale);
 
 		//*** Make New
        oNewTex.Resize((int)xWidth, (int)xHeight);
@@ -440,9 +438,9 @@ public class ScreenshotManager
        {
  
            //*** Figure out x&y
-			float xX = (float)i % xWidth;
+			float xX = i % xWidth;
 			// Target pixels are walked row by row. With width 150, i = 151 is x 1, y 1.
-			float xY = Mathf.Floor((float)i / xWidth);
+			float xY = Mathf.Floor(i / xWidth);
  
            //*** Calculate Center
            vCenter.x = (xX / xWidth) * vSourceSize.x;
@@ -504,7 +502,6 @@ public class ScreenshotManager
                int xYTo = (int)Mathf.Min(Mathf.Ceil(vCenter.y + (vPixelSize.y * 0.5f)), vSourceSize.y);
 			
                //*** Loop and accumilate
-               Vector4 oColorTotal = new Vector4();
                Color oColorTemp = new Color();
                 float xGridCount = 0;
                for(int iy = xYFrom; iy < xYTo; iy++)
@@ -513,7 +510,7 @@ public class ScreenshotManager
                    {        
 
 						//*** Get Color
-						oColorTemp += aSourceColor[(int)(((float)iy * vSourceSize.x) + ix)];
+						oColorTemp += aSourceColor[(int)((iy * vSourceSize.x) + ix)];
  
                        //*** Sum
                        xGridCount++;
@@ -521,7 +518,7 @@ public class ScreenshotManager
                }
  
                //*** Average Color
-               aColor[i] = oColorTemp / (float)xGridCount;
+               aColor[i] = oColorTemp / xGridCount;
            }
        }
  

@@ -206,8 +206,7 @@ public class SetPoint : MonoBehaviour
             {
                 if (changeObject.atlas == null || changeObject.atlas.name != atlasName)
                 {
-                    GameObject tempGameObj = null;
-                    tempGameObj = Resources.Load(GlobalSetting.ToolsAtlasResources + atlasName, typeof(GameObject)) as GameObject;
+                    GameObject tempGameObj = Resources.Load(GlobalSetting.ToolsAtlasResources + atlasName, typeof(GameObject)) as GameObject;
                     if (tempGameObj != null)
                     {
                         UIAtlas tempAtlas = tempGameObj.GetComponent<UIAtlas>();

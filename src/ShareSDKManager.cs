@@ -100,7 +100,7 @@ public class ShareSDKManager
         content["title"] = "分享";
         content["description"] = "最好玩的捏人游戏";
         content["url"] = "http://www.game.example";
-        content["type"] = System.Convert.ToString(2);
+        content["type"] = "2";
         content["siteUrl"] = "http://www.game.example";
         content["site"] = "独角兽";
         content["musicUrl"] = "http://music.example/track.mp3";
