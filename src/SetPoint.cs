@@ -124,9 +124,9 @@ public class SetPoint : MonoBehaviour
         }
     }
 
-    public void SetLittleImage(List<Color> spriteNameArray)
+    public void SetLittleImage(List<Color> colorArray)
     {
-        int count = spriteNameArray.Count;
+        int count = colorArray.Count;
         for (int a = 0; a < 9; a++)
         {
             if (a >= count)
@@ -137,7 +137,7 @@ public class SetPoint : MonoBehaviour
             {
                // Every colour swatch uses the same plain sprite, tinted by the colour.
                LoadToolsSprite(littleImageList[a], "ToolsBackground1Atlas", "4x4");
-                littleImageList[a].color = spriteNameArray[a];
+                littleImageList[a].color = colorArray[a];
                 littleImageList[a].SetDimensions(75, 75);
                 littleImageList[a].gameObject.SetActive(true);
             }

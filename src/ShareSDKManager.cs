@@ -67,11 +67,11 @@ public class ShareSDKManager
         ShareSDK.setPlatformConfig(PlatformType.WeChatMoments, wxConfig);
         ShareSDK.setPlatformConfig(PlatformType.WeChatFavorites, wxConfig);
         //人人网
-        Hashtable tencentHConAdvConf = new Hashtable();
-        tencentHConAdvConf.Add("app_id", "YOUR_RENREN_APP_ID");
-        tencentHConAdvConf.Add("app_key", "YOUR_RENREN_APP_KEY");
-        tencentHConAdvConf.Add("secret_key", "YOUR_RENREN_SECRET_KEY");
-        ShareSDK.setPlatformConfig(PlatformType.RenRen, tencentHConAdvConf);
+        Hashtable renRenConf = new Hashtable();
+        renRenConf.Add("app_id", "YOUR_RENREN_APP_ID");
+        renRenConf.Add("app_key", "YOUR_RENREN_APP_KEY");
+        renRenConf.Add("secret_key", "YOUR_RENREN_SECRET_KEY");
+        ShareSDK.setPlatformConfig(PlatformType.RenRen, renRenConf);
     }
 	
 	/// <summary>
