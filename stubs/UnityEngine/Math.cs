@@ -1,4 +1,4 @@
-// Stand-ins for the Unity engine's Vector2, Vector3, Vector4, Rect and Mathf, which are not on this
+// Stand-ins for the Unity engine's Vector2, Vector3, Rect and Mathf, which are not on this
 // machine and are not rebuilt.
 using System;
 
@@ -28,14 +28,6 @@ namespace UnityEngine
 			this.y = y;
 			this.z = z;
 		}
-	}
-
-	public struct Vector4
-	{
-		public float x;
-		public float y;
-		public float z;
-		public float w;
 	}
 
 	public struct Rect
